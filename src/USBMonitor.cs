@@ -69,8 +69,8 @@ namespace WiFiUSBConfig
                             {
                                 DeviceInterface = (Win32API.DEV_BROADCAST_DEVICEINTERFACE)Marshal.PtrToStructure(m.LParam, typeof(Win32API.DEV_BROADCAST_DEVICEINTERFACE));
                                 // 28 is the size of the fixed header (3 ints plus a 16-byte GUID)
-                                // before the name; the pointer is cut to 32 bits by ToInt32.
-                                string str = Marshal.PtrToStringAuto((IntPtr)(m.LParam.ToInt32() + 28), (DeviceInterface.dbcc_size - 28) );
+                                // before the name.
+                                string str = Marshal.PtrToStringAuto(m.LParam + 28, (DeviceInterface.dbcc_size - 28) );
                                 // A device path such as
                                 // "\\?\USB#VID_0BDA&PID_8179#00E04C000001#{guid}" splits into the
                                 // "USB" prefix, "VID_xxxx&PID_xxxx", the instance segment, and the

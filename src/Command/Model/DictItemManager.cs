@@ -295,14 +295,13 @@ namespace WiFiUSBConfig.Command.Model
                             }
                         case DataTypes.INT16U:
                             {
-                                // The text is converted as it stands, with no division by
-                                // Multiple.
-                                data = BitConverter.GetBytes(Convert.ToUInt16(model.DictValue));
+                                // Divided by Multiple, the inverse of ConvertToDict.
+                                data = BitConverter.GetBytes(Convert.ToUInt16(Convert.ToSingle(model.DictValue) / model.Multiple));
                                 break;
                             }
                         case DataTypes.INT16S:
                             {
-                                data = BitConverter.GetBytes(Convert.ToInt16(model.DictValue));
+                                data = BitConverter.GetBytes(Convert.ToInt16(Convert.ToSingle(model.DictValue) / model.Multiple));
                                 break;
                             }
                         case DataTypes.INT32U:

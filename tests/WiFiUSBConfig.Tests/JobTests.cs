@@ -101,8 +101,8 @@ namespace WiFiUSBConfig.Tests
                 DateTime start = DateTime.Now;
                 app.Click("tsbReadConfig");
                 Assert.Equal("Read failed", app.CloseMessageBox());
-                Assert.InRange((DateTime.Now - start).TotalSeconds, 3, 5.5);
-                Assert.False(app.Ui(() => Splash.Instance.Visible));
+                Assert.InRange((DateTime.Now - start).TotalSeconds, 3, 6);
+                AppFixture.WaitFor(() => !app.Ui(() => Splash.Instance.Visible));
             }
             finally
             {

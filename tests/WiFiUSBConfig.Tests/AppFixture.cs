@@ -86,9 +86,9 @@ namespace WiFiUSBConfig.Tests
         /// <summary>
         /// Waits for the message box that the program shows, closes it and gives its text.
         /// </summary>
-        public string CloseMessageBox(int seconds = 10)
+        public string CloseMessageBox()
         {
-            Form box = WaitFor(() => Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != Form && f.Visible)), seconds);
+            Form box = WaitFor(() => Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != Form && f.Visible)));
             string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
             Ui(() => { box.Close(); return true; });
             return text;

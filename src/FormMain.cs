@@ -118,9 +118,9 @@ namespace WiFiUSBConfig
         private void timerCheckDictReadComplated_Tick(object sender, EventArgs e)
         {
             // True means the read timed out, not that it completed: more than 3 s since the last
-            // reply while ids are still queued. With the 1000 ms tick, failure shows 3 to 4 s
-            // after the last reply.
-            bool receiveCompleted = (DateTime.Now - this.lastReceiveDictData).TotalSeconds > 3d && this._dictIdsQueue.Count > 0;
+            // reply while the timer runs, which a completed load stops. With the 1000 ms tick,
+            // failure shows 3 to 4 s after the last reply.
+            bool receiveCompleted = (DateTime.Now - this.lastReceiveDictData).TotalSeconds > 3d;
             if (receiveCompleted)
             {
                 this.timerCheckDictReadComplated.Enabled = false;

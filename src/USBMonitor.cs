@@ -115,6 +115,7 @@ namespace WiFiUSBConfig
             IntPtr NotificationPtr = Marshal.AllocHGlobal(Size);
             Marshal.StructureToPtr(notification, NotificationPtr, true);  
             hDeviceNotification = Win32API.RegisterDeviceNotification(Handle, notification, Win32API.DEVICE_NOTIFY_WINDOW_HANDLE);
+            Marshal.FreeHGlobal(NotificationPtr);
             if (hDeviceNotification == IntPtr.Zero)
             {
                 return false;

@@ -164,6 +164,7 @@ namespace WiFiUSBConfig.Command
                 }
 
                 UsbHidDevice.Instance.SendMessage(new RestartDevice());
+                return true;
             }
 
             return false;
@@ -183,6 +184,7 @@ namespace WiFiUSBConfig.Command
                 // a 24-hour clock.
                 DictItem item = DictItemManager.Instance.CreateDict(5006, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 UsbHidDevice.Instance.SendMessage(new WriteDict(item));
+                return true;
             }
 
             return false;
@@ -203,6 +205,7 @@ namespace WiFiUSBConfig.Command
                 DictItem item = DictItemManager.Instance.CreateDict((Int16)5016, "0");
 
                 UsbHidDevice.Instance.SendMessage(new WriteDict(item));
+                return true;
             }
             return false;
         }

@@ -28,7 +28,8 @@ namespace WiFiUSBConfig.UserControls
             {
 
                 // The value being edited is written back into the shared DictItem before it is
-                // returned. Text is trimmed; a list choice stores the selected TVItem's Value.
+                // returned. Text is trimmed; a list choice stores the selected TVItem's Value, and
+                // with no choice selected the value stays as read.
                 if (txtDictValue.Visible == true)
                 {
                     dictItem.DictValue = txtDictValue.Text.Trim();
@@ -36,7 +37,8 @@ namespace WiFiUSBConfig.UserControls
                 else
                 {
                     TVItem item = cbbDictValue.SelectedItem as TVItem;
-                    dictItem.DictValue = item.Value;
+                    if (item != null)
+                        dictItem.DictValue = item.Value;
                 }
                 return dictItem;
             }

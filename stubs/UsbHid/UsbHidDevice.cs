@@ -64,8 +64,9 @@ namespace UsbHid
         }
 
         /// <summary>
-        /// A read answers each id with the value it holds; a write keeps the values and
-        /// acknowledges their ids; a store read answers an empty store; a restart is not answered.
+        /// A read answers each id with the value it holds, and not at all when it lacks one; a
+        /// write keeps the values and acknowledges their ids; a store read answers an empty store;
+        /// a restart is not answered.
         /// Answers come on a pool thread. Once the file is gone nothing answers.
         /// </summary>
         public bool SendMessage(IMessage message)
@@ -85,11 +86,15 @@ namespace UsbHid
             for (int i = 4; i < 3 + frame[2]; count++)
             {
                 short id = (short)(frame[i] << 8 | frame[i + 1]);
+                if (command == ReadCommand && !_memory.ContainsKey(id))
+                {
+                    return true;
+                }
                 answer.Add(frame[i]);
                 answer.Add(frame[i + 1]);
                 if (command == ReadCommand)
                 {
-                    byte[] value = _memory.ContainsKey(id) ? _memory[id] : new byte[0];
+                    byte[] value = _memory[id];
                     answer.Add((byte)value.Length);
                     answer.AddRange(value);
                     i += 2;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -8,8 +9,10 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using UsbHid;
 using WiFiUSBConfig.Command;
 using WiFiUSBConfig.Command.Data;
+using WiFiUSBConfig.Command.Model;
 using WiFiUSBConfig.UserControls;
 using Xunit;
 
@@ -95,6 +98,7 @@ namespace WiFiUSBConfig.Tests
         [Fact]
         public void ReadTimeout_ShowsReadFailedAndHidesSplash()
         {
+            string device = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt");
             File.Delete(app.DeviceFile);
             try
             {
@@ -103,10 +107,18 @@ namespace WiFiUSBConfig.Tests
                 Assert.Equal("Read failed", app.CloseMessageBox());
                 Assert.InRange((DateTime.Now - start).TotalSeconds, 3, 6);
                 AppFixture.WaitFor(() => !app.Ui(() => Splash.Instance.Visible));
+
+                // A device without the last setting (6823) leaves only the last request unanswered.
+                File.WriteAllLines(app.DeviceFile, File.ReadAllLines(device).Where(line => !line.StartsWith("6823")));
+                UsbHidDevice.Instance.OpenDevice(0x0483, 0x0003);
+                app.Click("tsbReadConfig");
+                Assert.Equal("Read failed", app.CloseMessageBox());
+                AppFixture.WaitFor(() => !app.Ui(() => Splash.Instance.Visible));
             }
             finally
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt"), app.DeviceFile, true);
+                File.Copy(device, app.DeviceFile, true);
+                UsbHidDevice.Instance.OpenDevice(0x0483, 0x0003);
             }
         }
 
@@ -130,12 +142,23 @@ namespace WiFiUSBConfig.Tests
             rows = app.Read();
             Assert.Equal(name + "-1", Text(app.Row(rows, 5002), "txtDictValue"));
             Assert.Equal("35", Text(app.Row(rows, 259), "txtDictValue"));
+
+            // A choice row whose value matches no choice is written back as it was read.
+            DeviceManager.Instance.WriteDeviceDict(new List<DictItem> { DictItemManager.Instance.CreateDict(255, "2") });
+            rows = app.Read();
+            app.Ui(() => app.Find<CheckBox>(app.Row(rows, 255), "chkWriteDict").Checked = true);
+            app.Ui(() => { app.Button("tsbWriteConfig").PerformClick(); return true; });
+            AppFixture.WaitFor(() => Text(app.Row(rows, 255), "lbInfo") == "Set OK");
+            Assert.Equal("", Text(app.Row(app.Read(), 255), "cbbDictValue"));
+            DeviceManager.Instance.WriteDeviceDict(new List<DictItem> { DictItemManager.Instance.CreateDict(255, "0") });
         }
 
         [Fact]
         public void Timing_WritesLocalTimeAndShowsSuccess()
         {
             app.Click("tsbTimming");
+            Assert.Equal("Timing succeeded", app.CloseMessageBox());
+            Assert.True(DeviceManager.Instance.Timming());
             Assert.Equal("Timing succeeded", app.CloseMessageBox());
             DateTime time = DateTime.Parse(Text(app.Row(app.Read(), 5006), "txtDictValue"));
             Assert.InRange((DateTime.Now - time).TotalSeconds, 0, 30);
@@ -229,8 +252,8 @@ namespace WiFiUSBConfig.Tests
             {
                 Assert.True(DeviceManager.Instance.ReadStoreData());
                 AppFixture.WaitFor(() => store);
-                DeviceManager.Instance.Restart();
-                DeviceManager.Instance.ClearStoreData();
+                Assert.True(DeviceManager.Instance.Restart());
+                Assert.True(DeviceManager.Instance.ClearStoreData());
                 Assert.Equal("Disable", Text(app.Row(app.Read(), 255), "cbbDictValue"));
             }
             finally

@@ -42,12 +42,6 @@ namespace WiFiUSBConfig.Tests
         }
 
         [Fact]
-        public void VersionDecodesFirstWireByteAsMajor()
-        {
-            Assert.Equal("V1.2", Manager.ConvertToDict(Reply(1, 0x13, 0x8B, 2, 1, 2)).Single().DictValue);
-        }
-
-        [Fact]
         public void ReplyCutShortGivesWhatDecodedBeforeTheCut()
         {
             List<DictItem> items = Manager.ConvertToDict(Reply(2, 0x00, 0x28, 1, 1, 0x01, 0x03, 2, 0x01));

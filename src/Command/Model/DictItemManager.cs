@@ -131,10 +131,10 @@ namespace WiFiUSBConfig.Command.Model
                 int index = 4;
                 for (byte i = 0; i < num; i++)
                 {
-                    byte[] CMT = new byte[] { data[index], data[index + 1] };
+                    byte[] idBytes = new byte[] { data[index], data[index + 1] };
                     // The two id bytes are parsed as hex text, first byte high. For example, 12 E1
                     // becomes 4833.
-                    int CMTID = Convert.ToInt32(CMT.ToHexStr(false), 16);
+                    int dictId = Convert.ToInt32(idBytes.ToHexStr(false), 16);
                     byte dataLength = data[index + 2];
                     byte[] value = new byte[dataLength];
                     Array.Copy(data, index + 3, value, 0, dataLength);
@@ -146,7 +146,7 @@ namespace WiFiUSBConfig.Command.Model
 
                     // Entries with unknown ids are skipped. The index below still moves past them
                     // using their length byte.
-                    DictItem dict = this[(Int16)CMTID];
+                    DictItem dict = this[(Int16)dictId];
                     if (dict != null)
                     {
                         switch (dict.DataType)

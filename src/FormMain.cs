@@ -117,11 +117,10 @@ namespace WiFiUSBConfig
 
         private void timerCheckDictReadComplated_Tick(object sender, EventArgs e)
         {
-            // True means the read timed out, not that it completed: more than 3 s since the last
-            // reply while the timer runs, which a completed load stops. With the 1000 ms tick,
-            // failure shows 3 to 4 s after the last reply.
-            bool receiveCompleted = (DateTime.Now - this.lastReceiveDictData).TotalSeconds > 3d;
-            if (receiveCompleted)
+            // More than 3 s since the last reply while the timer runs, which a completed load
+            // stops. With the 1000 ms tick, failure shows 3 to 4 s after the last reply.
+            bool receiveTimedOut = (DateTime.Now - this.lastReceiveDictData).TotalSeconds > 3d;
+            if (receiveTimedOut)
             {
                 this.timerCheckDictReadComplated.Enabled = false;
                 MessageBox.Show(MutiLanManager.Instance["读取失败"]);

@@ -78,16 +78,16 @@ namespace WiFiUSBConfig
                                 string[] apath = str.Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
                                 // Assumes at least three '#' segments and an '&'-separated VID/PID
                                 // pair; other path shapes throw here.
-                                string[] b = apath[1].Split(new string[] { "&" }, StringSplitOptions.RemoveEmptyEntries);
-                                b[0]=b[0].ToUpper().Replace("VID_", "");
-                                b[1] = b[1].ToUpper().Replace("PID_", "");
+                                string[] vidPid = apath[1].Split(new string[] { "&" }, StringSplitOptions.RemoveEmptyEntries);
+                                vidPid[0]=vidPid[0].ToUpper().Replace("VID_", "");
+                                vidPid[1] = vidPid[1].ToUpper().Replace("PID_", "");
                                 if ((OnUSBDeviceInsert != null) && (m.WParam.ToInt32() == Win32API.DBT_DEVICEARRIVAL))
                                 {//插入的时                            
-                                    OnUSBDeviceInsert(b[0], b[1], apath[2]);
+                                    OnUSBDeviceInsert(vidPid[0], vidPid[1], apath[2]);
                                 }
                                 if ((OnUSBDeviceRemove != null) && (m.WParam.ToInt32() == Win32API.DBT_DEVICEREMOVECOMPLETE))
                                 {//移除的时候                            
-                                    OnUSBDeviceRemove(b[0], b[1], apath[2]);
+                                    OnUSBDeviceRemove(vidPid[0], vidPid[1], apath[2]);
                                 }
                             }
                         }

@@ -14,7 +14,7 @@ namespace WiFiUSBConfig
     {
         private USBMonitor _monitor = new USBMonitor();
         private Queue<short[]> _dictIdsQueue = new Queue<short[]>();
-        private List<WiFiUSBConfig.Command.Model.DictItem> dictItemList = new List<WiFiUSBConfig.Command.Model.DictItem>();
+        private List<DictItem> dictItemList = new List<DictItem>();
 
         private DateTime lastReceiveDictData;
 

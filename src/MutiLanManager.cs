@@ -38,10 +38,9 @@ namespace WiFiUSBConfig
 
         private MutiLanManager()
         {
-            string str = Resources.lan;
             // If the resource deserializes to null, the indexer falls back to returning keys
             // unchanged.
-            _lanDict = JsonConvert.DeserializeObject<Dictionary<string, string>>(str);
+            _lanDict = JsonConvert.DeserializeObject<Dictionary<string, string>>(Resources.lan);
         }
 
         private string LangFileName

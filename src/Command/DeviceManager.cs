@@ -202,7 +202,7 @@ namespace WiFiUSBConfig.Command
 
 
                 // Clearing is a write of "0" to entry 5016 rather than a separate message.
-                DictItem item = DictItemManager.Instance.CreateDict((Int16)5016, "0");
+                DictItem item = DictItemManager.Instance.CreateDict(5016, "0");
 
                 UsbHidDevice.Instance.SendMessage(new WriteDict(item));
                 return true;
